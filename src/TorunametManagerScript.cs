@@ -68,8 +68,7 @@ public class TorunametManagerScript : MonoBehaviour {
         if (!arrayOfTeams.Contains(randomEnemyCountry) && !randomEnemyCountry.Equals(ControllerScript.team1))
         {
             arrayOfTeams.Add(randomEnemyCountry);
-            // team2 stores the drawn index, not the name that was checked and stored.
-            ControllerScript.team2 = rand;
+            ControllerScript.team2 = randomEnemyCountry;
             Debug.Log(ControllerScript.team1 + " VS " + ControllerScript.team2);
         }
         else {
