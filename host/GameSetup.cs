@@ -17,11 +17,17 @@ public static class GameSetup
 	/// <summary>A fresh start: nothing alive, the given saved settings (null: none), the menu scene loaded.</summary>
 	public static void Start(string prefsFile)
 	{
+		Prepare(prefsFile);
+		SceneManager.LoadScene(MenuScene);
+	}
+
+	/// <summary>Everything but the scene: the saved settings, the prefabs and the engine config.</summary>
+	public static void Prepare(string prefsFile)
+	{
 		Frames.Reset();
 		PlayerPrefs.Open(prefsFile);
 		Register();
 		UFE.config = Config();
-		SceneManager.LoadScene(MenuScene);
 	}
 
 	static GlobalInfo Config()

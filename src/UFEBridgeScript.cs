@@ -8,7 +8,18 @@ using CharacterInfoEditor;
 public class UFEBridgeScript : MonoBehaviour {
 
 	public enum MenuState { MAIN_MENU, MAP_MENU, FIGHT_MENU, VERSUS_MENU };
-	public static MenuState state;
+	private static MenuState menuState;
+
+	// The menu state is MenuManager's too, so the header's home button leaves any menu set here.
+	public static MenuState state {
+		get {
+			return menuState;
+		}
+		set {
+			menuState = value;
+			MenuManager.state = (MenuManager.MenuState)System.Enum.Parse (typeof(MenuManager.MenuState), value.ToString ());
+		}
+	}
 	public static UFEBridgeScript instance;
 
 	public GameObject HeaderMenu;
