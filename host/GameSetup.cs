@@ -104,7 +104,8 @@ public static class GameSetup
 		Obj("LevelSelectionManager").AddComponent<LevelSelectionManager>();
 		Obj("CharacterSelection").AddComponent<DefaultCharacterSelectionScreen>();
 		Obj("FightControls", null, "GameController");
-		Row("ComboButton", 7, Obj("ComboButtons", null, "ComboButton")).ToList().ForEach(b => b.name = "ComboButton");
+		GameObject combo = Obj("ComboButtons", null, "ComboButton");
+		for (int i = 0; i < 7; i++) Obj("ComboButton", combo);
 		Obj("MenuManager").AddComponent<MenuManager>();
 	}
 

@@ -30,7 +30,7 @@ public static class Program
 		switch (word[0])
 		{
 			case "click": Click(Live(word[1]), word[2], word.Length > 3 ? word[3] : null); Frames.Step(); break;
-			case "type": ((InputField)Live(word[1]).GetType().GetField(word[2]).GetValue(Live(word[1]))).text = word[3]; break;
+			case "type": MonoBehaviour typed = Live(word[1]); ((InputField)typed.GetType().GetField(word[2]).GetValue(typed)).text = word[3]; break;
 			case "wait": Frames.Run(float.Parse(word[1])); break;
 			case "win":
 			case "lose": UFE.EndBattle(word[0] == "win" ? 1 : 2, word.Length > 1 ? int.Parse(word[1]) : 1); Frames.Step(); break;

@@ -211,7 +211,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime;
 		public static float unscaledDeltaTime;
-		public static float time;
 	}
 
 	public static class Random
@@ -264,7 +263,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save()
@@ -369,7 +367,6 @@ namespace UnityEngine
 			frameCount++;
 			Time.unscaledDeltaTime = step;
 			Time.deltaTime = step * Time.timeScale;
-			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour m in Running()) if (!m.started && Running(m)) { m.started = true; Call(m, "Start"); }
 			if (Time.timeScale > 0) foreach (MonoBehaviour m in Running()) if (m.started && Running(m)) Call(m, "FixedUpdate");
 			foreach (MonoBehaviour m in Running()) if (m.started && Running(m)) Call(m, "Update");

@@ -177,6 +177,10 @@ public class MenuTests
 		Action quitting = () => quit = true;
 		Application.quitting += quitting;
 		menu.exitButton();
+		Assert.True(quit);
+		quit = false;
+		Input.Press(KeyCode.Escape);
+		Frames.Step();
 		Application.quitting -= quitting;
 		Assert.True(quit);
 		menu.AdsBlock();
