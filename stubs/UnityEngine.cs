@@ -444,19 +444,21 @@ namespace UnityEngine
 			List<MonoBehaviour> list = fresh.ToList();
 			fresh.Clear();
 			foreach (MonoBehaviour m in list)
-			{
-				if (m.awoken || !m.gameObject.activeInHierarchy) continue;
-				m.awoken = true;
-				Call(m, "Awake");
-				if (m.enabled) Call(m, "OnEnable");
-			}
+				if (!m.awoken && m.gameObject.activeInHierarchy) Awaken(m);
+		}
+
+		static void Awaken(MonoBehaviour m)
+		{
+			m.awoken = true;
+			Call(m, "Awake");
+			if (m.enabled) Call(m, "OnEnable");
 		}
 
 		internal static void Activate(GameObject g, bool on)
 		{
 			foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>().ToList())
 			{
-				if (on && !m.awoken) { m.awoken = true; Call(m, "Awake"); if (m.enabled) Call(m, "OnEnable"); }
+				if (on && !m.awoken) Awaken(m);
 				else if (m.awoken && m.enabled) Call(m, on ? "OnEnable" : "OnDisable");
 			}
 			foreach (Transform child in g.transform)
