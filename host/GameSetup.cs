@@ -30,6 +30,16 @@ public static class GameSetup
 		UFE.config = Config();
 	}
 
+	/// <summary>Opens a prefab as the game would: during a fight it belongs to the fight, and a UFE screen is shown.</summary>
+	public static GameObject Open(string path)
+	{
+		GameObject opened = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
+		UFE.AddToFight(opened);
+		UFE3D.UFEScreen screen = opened.GetComponent<UFE3D.UFEScreen>();
+		if (screen != null) screen.OnShow();
+		return opened;
+	}
+
 	static GlobalInfo Config()
 	{
 		GlobalInfo config = new GlobalInfo();
@@ -300,10 +310,13 @@ public static class GameSetup
 		Part<TimeToLive>();
 		Part<DestroySelf>();
 		Part<SetupMyPlayerValues>((s, root) => root.AddComponent<Animator>().enabled = false);
-		Part<EnemyInstantiationScript>();
+		Part<EnemyInstantiationScript>((e, root) => root.AddComponent<OpponentAnimationScript>());
+		foreach (string team in ControllerScript.getArrayOfTeams())
+			Resources.Register("Prefabs/Opponents/Opponent_" + team, () => { GameObject opponent = Obj("Opponent_" + team); opponent.AddComponent<Animator>(); return opponent; });
 		Part<MenuPlayerController>((m, root) => m.player = Obj("Player", root));
 		Part<ModeSelection>((m, root) => { m.quickMode = Obj("Quick", root); m.tournamentMode = Obj("Tournament", root); m.worldCupMode = Obj("WorldCup", root); });
 		Part<StadiumSelectMenu>();
+		Part<DefaultVersusModeScreen>((v, root) => { v.music = new AudioClip { name = "VersusMusic" }; v.onLoadSound = new AudioClip { name = "VersusLoad" }; });
 		Part<OpenUrlOnButtonClick>((o, root) => o.androidURL = AdConstants.packageName);
 	}
 }

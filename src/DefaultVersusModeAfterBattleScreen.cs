@@ -130,10 +130,10 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
                 repeatBattleButton.SetActive(false);
                 UFEGameConstants.setKnockoutMatchNumber(0);
             }
-            else if (UFEBridgeScript.instance.enemyIndex != 9)
+            else if (UFEBridgeScript.instance.enemyIndex != 8)
             {
-                // Winning against any opponent but enemyIndex 9 pays 20 coins and advances the
-                // match number. Index 9 is handled as the last opponent.
+                // Winning against any opponent but the ladder's last, enemyIndex 8, pays 20 coins
+                // and advances the match number.
                 instruction.text = "Great !!! you kick out " + UFEBridgeScript.instance.looserName;
                 int coins = GameConstants.getCoins() + 20;
                 GameConstants.updateCoins(coins);

@@ -109,10 +109,13 @@ public class HeaderMenuListener : MonoBehaviour {
 			input.text = "You";
 		}
 
-		// Also pushes the name into the versus screen, but only when that screen exists.
+		// Also pushes the name into the versus screen and the profile, but only when they exist.
 		if (VersusMenuListener.Share != null) {
 			VersusMenuListener.Share.player1Name.text = GameConstants.getPlayerName ();
 				
+		}
+		if (UserProfileData.Share != null) {
+			UserProfileData.Share.nameLabel.text = GameConstants.getPlayerName ();
 		}
 	}
 

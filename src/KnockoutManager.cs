@@ -10,12 +10,13 @@ public class KnockoutManager : MonoBehaviour
     void Start()
     {
 
-        // Next level only appears for a player win. Enemy index 4 ends the run, leaving only quit.
+        // Next level only appears for a player win. Enemy index 8, the ladder's last, ends the run,
+        // leaving only quit.
         if (UFEBridgeScript.instance.winnerName != GameConstants.getPlayerName())
         {
             nextLevelBtn.SetActive(false);
         }
-        else if (UFEBridgeScript.instance.enemyIndex != 4)
+        else if (UFEBridgeScript.instance.enemyIndex != 8)
         {
             nextLevelBtn.SetActive(true);
             quitBtn.SetActive(false);
@@ -42,6 +43,7 @@ public class KnockoutManager : MonoBehaviour
         // The next enemy comes from the saved knockout match number, not from enemyIndex + 1.
         UFEBridgeScript.instance.enemyIndex = UFEGameConstants.getKnockoutMatchNumber();
         UFEBridgeScript.instance.GoToKnockoutModeScreen();
+        Destroy(transform.root.gameObject);
     }
     public void quitBtnClicked()
     {

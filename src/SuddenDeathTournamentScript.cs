@@ -85,11 +85,11 @@ public class SuddenDeathTournamentScript : MonoBehaviour {
 				}
 			}
 
-        // With enemyIndex 6, meaning m=5, the win message is shown. Below 7 the message asks to
-        // keep fighting. From 7 on it reports a knockout.
-        if (UFEBridgeScript.instance.enemyIndex == 6){
+        // With enemyIndex 9, meaning m=8 and the last opponent 8 beaten, the win message is shown.
+        // Up to 8 the message asks to keep fighting.
+        if (UFEBridgeScript.instance.enemyIndex == 9){
             message.text ="Congratulations!!!\n You knocked out all rivals.";
-        }else if (UFEBridgeScript.instance.enemyIndex <7) {
+        }else if (UFEBridgeScript.instance.enemyIndex <9) {
 			message.text = "Knockout all enemies.";
 		} else {
 			message.text = "You are knocked out !!!";

@@ -113,6 +113,7 @@ public class UFEBridgeScript : MonoBehaviour {
 		UFE.EndGame ();
 		state = MenuState.MAP_MENU;
 		HeaderMenu.SetActive (true);
+		HeaderMenu.GetComponent<HeaderMenuListener> ().updateCoins ();
 		Instantiate (Resources.Load ("Menus/MapMenu"));
 	}
 

@@ -39,7 +39,8 @@ public class GlobalInfo
 	public CharacterInfo[] characters;
 	public AIOptions aiOptions = new AIOptions();
 	public StageOptions[] stages;
-	public bool music = true, soundfx = true;
+	// UFE keeps its music and sound settings in PlayerPrefs, so a new config takes the saved ones.
+	public bool music = PlayerPrefs.GetInt("UFE.music", 1) == 1, soundfx = PlayerPrefs.GetInt("UFE.soundfx", 1) == 1;
 	public bool player1CPU, player2CPU, canvasScaler = true;
 	public int currentRound;
 	public GameObject versusModeAfterBattleScreen;
@@ -82,8 +83,8 @@ public static class UFE
 	public static void StopMusic() { music = null; }
 	public static void PlaySound(AudioClip clip) { if (config.soundfx) lastSound = clip; }
 	public static void StopSounds() { lastSound = null; }
-	public static void SetMusic(bool on) { config.music = on; if (!on) StopMusic(); }
-	public static void SetSoundFX(bool on) { config.soundfx = on; if (!on) StopSounds(); }
+	public static void SetMusic(bool on) { config.music = on; PlayerPrefs.SetInt("UFE.music", on ? 1 : 0); if (!on) StopMusic(); }
+	public static void SetSoundFX(bool on) { config.soundfx = on; PlayerPrefs.SetInt("UFE.soundfx", on ? 1 : 0); if (!on) StopSounds(); }
 	public static void SetCPU(int player, bool cpu) { if (player == 1) config.player1CPU = cpu; else config.player2CPU = cpu; }
 	public static void EnableCanvasScaler() { config.canvasScaler = true; }
 	public static void DisableCanvasScaler() { config.canvasScaler = false; }
@@ -120,6 +121,9 @@ public static class UFE
 		battleObjects.Add(screen);
 		screen.GetComponent<UFE3D.UFEScreen>().OnShow();
 	}
+
+	/// <summary>A part opened during the fight or its results belongs to it, as the battle GUI's do.</summary>
+	public static void AddToFight(GameObject part) { if (battleObjects.Count > 0) battleObjects.Add(part); }
 
 	/// <summary>Closes the fight and its screens.</summary>
 	public static void EndGame()

@@ -367,7 +367,9 @@ namespace UnityEngine
 			frameCount++;
 			Time.unscaledDeltaTime = step;
 			Time.deltaTime = step * Time.timeScale;
-			foreach (MonoBehaviour m in Running()) if (!m.started && Running(m)) { m.started = true; Call(m, "Start"); }
+			// A script made during another's Start gets its Start in this frame too.
+			for (List<MonoBehaviour> unstarted; (unstarted = Running().Where(m => !m.started && Running(m)).ToList()).Count > 0; )
+				foreach (MonoBehaviour m in unstarted) if (!m.started && Running(m)) { m.started = true; Call(m, "Start"); }
 			if (Time.timeScale > 0) foreach (MonoBehaviour m in Running()) if (m.started && Running(m)) Call(m, "FixedUpdate");
 			foreach (MonoBehaviour m in Running()) if (m.started && Running(m)) Call(m, "Update");
 			foreach (Pending p in invokes.ToList())

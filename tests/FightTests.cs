@@ -148,10 +148,13 @@ public class FightTests
 		Assert.Equal("KNOCKED OUT !!!", summary.descriptionLabel.text);
 		Play.Click(summary.okButtonClicked);
 
-		Play.Fight(GameMode.KnockoutMode, 9, 1);
+		UFEGameConstants.setKnockoutMatchNumber(7);
+		Play.Click(UFEBridgeScript.instance.GoToKnockoutModeScreen);
+		results = Play.Fight(GameMode.KnockoutMode, UFEBridgeScript.instance.enemyIndex, 1);
+		Assert.Equal("Congratulations, you kicked out all your enemies !!!", results.instruction.text);
 		Assert.Equal("WINNER !!!", Play.Find<KnockoutSummaryManager>().descriptionLabel.text);
 		Assert.Equal(20, GameConstants.getCoins());
-		Assert.Equal(1, UFEGameConstants.getKnockoutMatchNumber());
+		Assert.Equal(8, UFEGameConstants.getKnockoutMatchNumber());
 	}
 
 	[Fact]
@@ -166,6 +169,8 @@ public class FightTests
 		Assert.Equal("" + GameConstants.getCoins(), results.coinLabel.text);
 		Assert.True(GameConstants.isItemUnlocked("Level_5"));
 		Assert.Equal(4, PlayerPrefs.GetInt("LEVELSUNLOCKED14"));
+		Play.Click(UFEBridgeScript.instance.GoToMapModeScreen);
+		Assert.Equal("" + GameConstants.getCoins(), Play.Find<HeaderMenuListener>().coinsLabel.text);
 
 		GameConstants.MapLevelNo = 6;
 		Play.Fight(GameMode.MapMode, 6, 1, round: 3);

@@ -83,6 +83,8 @@ public class MenuTests
 		Assert.Null(Play.Screen("MapMenu"));
 		Assert.NotNull(Play.Screen("MainMenu"));
 		Assert.NotSame(header, Play.Find<HeaderMenuListener>());
+		Play.Click(Play.Find<MainMenuListener>().quickStartButtonClicked);
+		Assert.Equal(GameMode.MapMode, UFE.gameMode);
 	}
 
 	[Fact]
@@ -109,15 +111,19 @@ public class MenuTests
 	[Fact]
 	public void ProfileOkSavesTheNameAndPlayerThenReturnsToTheMainMenu()
 	{
-		Play.Start(playerName: null);
-		GameConstants.unlockItem("Player15");
+		Play.Start();
+		HeaderMenuListener header = Play.Find<HeaderMenuListener>();
+		Play.Click(header.updateProfileButtonClicked);
 		UserProfileData profile = Play.Find<UserProfileData>();
+		GameConstants.unlockItem("Player15");
 		Play.Click(() => profile.ItemButtonClicked(profile.locks[1].transform.parent.gameObject));
 		Assert.True(profile.okButton.activeSelf);
-		profile.nameLabel.text = "Carol";
+		header.mainInputField.text = "Carol";
+		Play.Click(() => header.LockInput(header.mainInputField));
 		Play.Click(profile.okBtnClicked);
 		Play.Wait(1.1f);
 		Assert.Equal("Carol", GameConstants.getPlayerName());
+		Assert.Equal("Carol", header.playerName.text);
 		Assert.Equal(15, GameConstants.getCurrentPlayer());
 		Assert.NotNull(Play.Screen("MainMenu"));
 		Assert.Null(Play.Screen("PlayerProfileMenu"));
@@ -149,11 +155,17 @@ public class MenuTests
 	[Fact]
 	public void MainMenuSoundSwitchFollowsTheToggleAndIsSaved()
 	{
-		Play.Start();
+		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+		Play.Start(prefsFile: file);
 		MainMenuListener menu = Play.Find<MainMenuListener>();
 		AudioSource music = BackgroundMusicController.instance.GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Play.Click(() => menu.SoundOnOff(true));
+		Play.Start(prefsFile: file);
+		File.Delete(file);
+		menu = Play.Find<MainMenuListener>();
+		music = BackgroundMusicController.instance.GetComponent<AudioSource>();
+		Assert.True(menu.musicToggle.isOn);
 		Assert.False(ControllerScript.isSoundOn());
 		Assert.False(UFE.config.music);
 		Assert.False(music.isPlaying);

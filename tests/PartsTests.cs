@@ -97,6 +97,7 @@ public class PartsTests
 	public void FightSoundsPlayOnlyWhileSoundIsOn()
 	{
 		Play.Start();
+		Play.StartFight(1);
 		SoundEffectManager sounds = Play.Open<SoundEffectManager>("SoundEffectManager");
 		AudioSource own = sounds.GetComponent<AudioSource>();
 		Assert.False(BackgroundMusicController.instance.GetComponent<AudioSource>().isPlaying);
@@ -116,6 +117,8 @@ public class PartsTests
 		sounds.playPlayerDeathSound();
 		Assert.False(own.isPlaying);
 		Assert.False(sounds.crowdCheeringVictory.isPlaying);
+		Play.Click(UFEBridgeScript.instance.mainMenuCalled);
+		Assert.True(sounds == null);
 	}
 
 	[Fact]
@@ -184,7 +187,8 @@ public class PartsTests
 		EnemyInstantiationScript enemy = null;
 		string log = Play.Output(() => enemy = Play.Open<EnemyInstantiationScript>("EnemyInstantiationScript"));
 		Assert.Equal("mixamorig:Hips", enemy.transform.GetChild(0).name);
-		Assert.Contains("playIdleAnimation", log);
+		Assert.Equal("Idle", enemy.transform.GetChild(0).GetComponent<Animator>().state);
+		Assert.DoesNotContain("Error", log);
 
 		MenuPlayerController menuPlayer = Play.Open<MenuPlayerController>("MenuPlayerController");
 		UFEBridgeScript.state = UFEBridgeScript.MenuState.VERSUS_MENU;

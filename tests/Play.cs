@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>Starts the game as the host does and plays it: clicks, waiting, prefabs, fights.</summary>
 static class Play
 {
-	public static void Start(string playerName = "Alice", int coins = 0)
+	public static void Start(string playerName = "Alice", int coins = 0, string prefsFile = null)
 	{
 		UFEBridgeScript.state = UFEBridgeScript.MenuState.MAIN_MENU;
 		UFE.gameMode = GameMode.VersusMode;
@@ -19,7 +19,7 @@ static class Play
 		GameConstants.MapLevelNo = 0;
 		IAPGameConstants.noAdsPurchased = false;
 		UFE.EndGame();
-		GameSetup.Prepare(null);
+		GameSetup.Prepare(prefsFile);
 		if (playerName != null) PlayerPrefs.SetString("playerName", playerName);
 		GameConstants.updateCoins(coins);
 		SceneManager.LoadScene(GameSetup.MenuScene);
@@ -33,7 +33,7 @@ static class Play
 
 	public static T Open<T>(string path) where T : class
 	{
-		GameObject opened = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
+		GameObject opened = GameSetup.Open(path);
 		Frames.Step();
 		return opened.GetComponent<T>();
 	}

@@ -17,15 +17,15 @@ public class ProgressTests
 	public void LadderShowsTheRowsForTheMatchNumberAndOpensTheNextFight()
 	{
 		Play.Start();
-		UFEGameConstants.setKnockoutMatchNumber(3);
+		UFEGameConstants.setKnockoutMatchNumber(5);
 		SuddenDeathTournamentScript ladder = Ladder();
-		Assert.Equal(new[] { "Completed", "Completed", "Completed", "Fight", "Locked", "Locked", "Locked", "Locked" }, ladder.playerstatus.Select(s => s.text));
-		Assert.True(ladder.Currents[3].enabled);
-		Assert.True(ladder.LockedImages[4].enabled);
-		Assert.False(ladder.LockedImages[2].enabled);
+		Assert.Equal(new[] { "Completed", "Completed", "Completed", "Completed", "Completed", "Fight", "Locked", "Locked" }, ladder.playerstatus.Select(s => s.text));
+		Assert.True(ladder.Currents[5].enabled);
+		Assert.True(ladder.LockedImages[6].enabled);
+		Assert.False(ladder.LockedImages[4].enabled);
 		Assert.Equal("Fighter 1", ladder.playerNames[0].text);
 		Assert.Equal("8", ladder.playerRank[0].text);
-		Assert.Equal(4, UFEBridgeScript.instance.enemyIndex);
+		Assert.Equal(6, UFEBridgeScript.instance.enemyIndex);
 		Assert.Equal("Knockout all enemies.", ladder.message.text);
 		Assert.Equal(GameMode.KnockoutMode, UFE.gameMode);
 		Play.Click(ladder.nextButtonClicked);
@@ -39,7 +39,7 @@ public class ProgressTests
 		Play.Start();
 		UFEGameConstants.setKnockoutMatchNumber(8);
 		SuddenDeathTournamentScript ladder = Ladder();
-		Assert.Equal("You are knocked out !!!", ladder.message.text);
+		Assert.Equal("Congratulations!!!\n You knocked out all rivals.", ladder.message.text);
 		Play.Click(ladder.nextButtonClicked);
 		AlertDialogManager prompt = Play.Find<AlertDialogManager>();
 		Assert.Equal("you knockout all enemies, want to play again?", prompt.descriptionLabel.text);
@@ -57,21 +57,22 @@ public class ProgressTests
 	{
 		Play.Start();
 		UFEBridgeScript.instance.winnerName = "Alice";
-		UFEBridgeScript.instance.enemyIndex = 2;
+		UFEBridgeScript.instance.enemyIndex = 4;
 		KnockoutManager menu = Play.Open<KnockoutManager>("KnockoutManager");
 		Assert.True(menu.nextLevelBtn.activeSelf);
 		Assert.False(menu.quitBtn.activeSelf);
-		UFEBridgeScript.instance.enemyIndex = 4;
-		menu = Play.Open<KnockoutManager>("KnockoutManager");
-		Assert.False(menu.nextLevelBtn.activeSelf);
-		Assert.True(menu.quitBtn.activeSelf);
+		UFEBridgeScript.instance.enemyIndex = 8;
+		KnockoutManager last = Play.Open<KnockoutManager>("KnockoutManager");
+		Assert.False(last.nextLevelBtn.activeSelf);
+		Assert.True(last.quitBtn.activeSelf);
 		UFEBridgeScript.instance.winnerName = "Fighter 4";
 		Assert.False(Play.Open<KnockoutManager>("KnockoutManager").nextLevelBtn.activeSelf);
 		UFEGameConstants.setKnockoutMatchNumber(5);
 		Play.Click(menu.playNextLevelBtnClicked);
 		Assert.Equal(6, UFEBridgeScript.instance.enemyIndex);
 		Assert.NotNull(Play.Screen("SuddenDeathTournament"));
-		Play.Click(menu.quitBtnClicked);
+		Assert.True(menu == null);
+		Play.Click(last.quitBtnClicked);
 		Assert.NotNull(Play.Screen("MainMenu"));
 	}
 
