@@ -59,9 +59,10 @@ public class AlertDialogManager : MonoBehaviour
         Debug.Log("ok button taped on alertbox");
         if (AlertDialogConfirmButtonClicked != null)
         {
-            // The static event persists across dialogs. Subscribers stay attached until close
-            // clears them.
+            // The static event persists across dialogs, so OK, like close, drops the subscribers
+            // once they have run.
             AlertDialogConfirmButtonClicked();
+            AlertDialogConfirmButtonClicked = null;
         }
         Destroy(transform.root.gameObject);
     }

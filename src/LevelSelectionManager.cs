@@ -186,5 +186,6 @@ public class LevelSelectionManager : MonoBehaviour
 
             }
         }
+        PlayerPrefs.Save();
     }
 }

@@ -192,13 +192,13 @@ public class MainMenuListener : MonoBehaviour
 
     public void multiEnemiesButtonClicked()
     {
-        HeaderMenuListener.Share.Stage.SetActive(true);
-       
-        HeaderMenuListener.Share.ObjectsToDisableInFight.SetActive(false);
         // Battle mode unlocks once the current player's LEVELSUNLOCKED value reaches 5. A missing
         // key counts as 0, so it stays locked.
         if (PlayerPrefs.GetInt("LEVELSUNLOCKED" + GameConstants.getCurrentPlayer(), 0) >= 5)
         {
+            HeaderMenuListener.Share.Stage.SetActive(true);
+       
+            HeaderMenuListener.Share.ObjectsToDisableInFight.SetActive(false);
             if (AdConstants.shouldBannerShowInMatch == 1)
             {
                 GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();

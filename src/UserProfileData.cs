@@ -309,7 +309,7 @@ public class UserProfileData : MonoBehaviour{
 
 		Animator animator_Hero = Player.GetComponent<Animator>();
 		animator_Hero.runtimeAnimatorController = Resources.Load("Players/Karatte") as RuntimeAnimatorController;
-		animator_Hero.SetFloat("Blend",(float)buttonNumber);
+		animator_Hero.SetFloat("Blend",(float)(buttonNumber-1));
 		animator_Hero.Play ("PlayAction");
 		Player.transform.localRotation = Quaternion.Euler (0, 150, 0);
 

@@ -137,11 +137,11 @@ public class VersusMenuListener : MonoBehaviour {
         if(GameConstants.MapLevelNo <5)  
         {
             UFE.config.aiOptions.selectedDifficultyLevel = AIDifficultyLevel.VeryEasy; ;
-        	// The same AiInstruction element is placed in several slots, so setting behavior on
-        	// one slot also sets it on the others that share it; the last write wins.
-        	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0]=AiInstruction[0];
-        	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1]=AiInstruction[0];
-        	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2]=AiInstruction[0];
+        	// Each slot takes its own copy of an AiInstruction element, so the behavior set on one
+        	// slot leaves the other slots and the element itself as they were.
+        	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0]=copyOf(AiInstruction[0]);
+        	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1]=copyOf(AiInstruction[0]);
+        	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2]=copyOf(AiInstruction[0]);
         	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0].behavior =AIBehavior.Aggressive;
         	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1].behavior =AIBehavior.Defensive;
         	UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2].behavior =AIBehavior.Defensive;
@@ -153,9 +153,9 @@ public class VersusMenuListener : MonoBehaviour {
         }
         if(GameConstants.MapLevelNo >= 5 && GameConstants.MapLevelNo <= 10 )  
         {
-						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0]=AiInstruction[0];
-						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1]=AiInstruction[1];
-						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2]=AiInstruction[1];
+						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0]=copyOf(AiInstruction[0]);
+						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1]=copyOf(AiInstruction[1]);
+						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2]=copyOf(AiInstruction[1]);
 						 
 						UFE.config.aiOptions.selectedDifficultyLevel = AIDifficultyLevel.Easy; 
 						 UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0].behavior =AIBehavior.Aggressive;
@@ -166,9 +166,9 @@ public class VersusMenuListener : MonoBehaviour {
         }
         	if(GameConstants.MapLevelNo > 10 && GameConstants.MapLevelNo < 20 )  
         	{
-						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0]=AiInstruction[0];
-						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1]=AiInstruction[2];
-						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2]=AiInstruction[2];
+						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0]=copyOf(AiInstruction[0]);
+						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1]=copyOf(AiInstruction[2]);
+						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[2]=copyOf(AiInstruction[2]);
 						UFE.config.aiOptions.selectedDifficultyLevel = AIDifficultyLevel.Normal; 
 						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[0].behavior =AIBehavior.VeryAggressive;
 						UFE.config.characters[UFEBridgeScript.instance.enemyIndex].aiInstructionsSet[1].behavior =AIBehavior.VeryAggressive;
@@ -222,6 +222,11 @@ public class VersusMenuListener : MonoBehaviour {
     }
 
    
+
+    // A shallow copy, fields and all, of an instruction set.
+    static AIInstructionsSet copyOf(AIInstructionsSet set) {
+        return (AIInstructionsSet)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(set, null);
+    }
 
     public void backButtonClicked() {
         Debug.Log("/////////////////////backButtonClicked");

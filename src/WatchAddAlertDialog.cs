@@ -42,7 +42,6 @@ public class WatchAddAlertDialog : MonoBehaviour
 		// Without a UI-tagged object no ad is requested, yet the flag stays true and the dialog
 		// still closes.
 		if (UIHolder != null) {
-			GenericSingletonClass<AnalyticsManager>.Instance.rewarded_watch(AnalyticsManager.rewardedstate.UNLOCK_LEVEL,-1,-1);
 			AdConstants.currentState = AdConstants.States.OnRewarded;
 			AdConstants.unityRewardedVideoID = "rewarded_unlocknextlevel";
 			GameObject.FindGameObjectWithTag ("UI").GetComponent<AdController> ().ChangeState ();

@@ -7,14 +7,14 @@ using Xunit;
 public class FightTests
 {
 	[Theory]
-	[InlineData(3, 3, AIDifficultyLevel.VeryEasy)]
-	[InlineData(7, 7, AIDifficultyLevel.Easy)]
-	[InlineData(14, 30, AIDifficultyLevel.Normal)]
-	[InlineData(17, 5, AIDifficultyLevel.Normal)]
-	[InlineData(25, 8, AIDifficultyLevel.Hard)]
-	[InlineData(40, 6, AIDifficultyLevel.VeryHard)]
-	[InlineData(50, 32, AIDifficultyLevel.Impossible)]
-	public void VersusPicksTheMapOpponentAndDifficultyByLevel(int level, int enemy, AIDifficultyLevel difficulty)
+	[InlineData(3, 3, AIDifficultyLevel.VeryEasy, "Aggressive Defensive Defensive")]
+	[InlineData(7, 7, AIDifficultyLevel.Easy, "Aggressive Aggressive Balanced")]
+	[InlineData(14, 30, AIDifficultyLevel.Normal, "VeryAggressive VeryAggressive Balanced")]
+	[InlineData(17, 5, AIDifficultyLevel.Normal, "VeryAggressive VeryAggressive Balanced")]
+	[InlineData(25, 8, AIDifficultyLevel.Hard, "VeryAggressive VeryAggressive VeryAggressive")]
+	[InlineData(40, 6, AIDifficultyLevel.VeryHard, "VeryAggressive VeryAggressive VeryAggressive")]
+	[InlineData(50, 32, AIDifficultyLevel.Impossible, "VeryAggressive VeryAggressive VeryAggressive")]
+	public void VersusPicksTheMapOpponentAndDifficultyByLevel(int level, int enemy, AIDifficultyLevel difficulty, string behaviors)
 	{
 		Play.Start();
 		VersusMenuListener versus = Play.Versus(GameMode.MapMode, level);
@@ -22,6 +22,7 @@ public class FightTests
 		Assert.Same(UFE.config.characters[enemy], UFE.config.player2Character);
 		Assert.Equal("Fighter " + enemy, versus.player2Name.text);
 		Assert.Equal(difficulty, UFE.config.aiOptions.selectedDifficultyLevel);
+		Assert.Equal(behaviors, string.Join(" ", UFE.config.characters[enemy].aiInstructionsSet.Take(3).Select(s => s.behavior)));
 		Assert.Equal(1000 + 120 * level, UFE.config.characters[enemy].lifePoints);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Player1"));
 	}
@@ -207,6 +208,8 @@ public class FightTests
 		Play.Click(Play.Find<MainMenuListener>().multiEnemiesButtonClicked);
 		Assert.Equal("You have to first complete 5 levels to unlock the Battle Mode", Play.Find<AlertDialogManager>().descriptionLabel.text);
 		Assert.False(UFE.isFighting);
+		Assert.True(HeaderMenuListener.Share.ObjectsToDisableInFight.activeSelf);
+		Assert.False(HeaderMenuListener.Share.Stage.activeSelf);
 		PlayerPrefs.SetInt("LEVELSUNLOCKED14", 5);
 		Play.Click(Play.Find<MainMenuListener>().multiEnemiesButtonClicked);
 		Assert.True(UFE.isFighting);

@@ -96,6 +96,8 @@ public class MenuTests
 		Assert.True(profile.buyButton.activeSelf);
 		Assert.False(profile.okButton.activeSelf);
 		Assert.Equal("150", profile.itemCost.text);
+		Play.Wait(0.6f);
+		Assert.Equal(2f, profile.Player.GetComponent<Animator>().GetFloat("Blend"));
 		Play.Click(profile.unlockItem);
 		Assert.Equal("Not Enough Coins.", profile.status.text);
 		Assert.False(GameConstants.isItemUnlocked("Player16"));

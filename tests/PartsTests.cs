@@ -18,6 +18,9 @@ public class PartsTests
 		Play.Click(dialog.okButtonClicked);
 		Assert.Equal(1, confirmed);
 		Assert.Null(Play.Screen("AlertDialog"));
+		Play.Click(Play.Open<AlertDialogManager>("SubMenus/AlertDialog").okButtonClicked);
+		Assert.Equal(1, confirmed);
+		AlertDialogManager.AlertDialogConfirmButtonClicked += () => confirmed++;
 		Play.Click(Play.Open<AlertDialogManager>("SubMenus/AlertDialog").closeButtonClicked);
 		Play.Click(Play.Open<AlertDialogManager>("SubMenus/AlertDialog").okButtonClicked);
 		Assert.Equal(1, confirmed);
